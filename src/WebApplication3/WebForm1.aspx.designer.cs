@@ -1,0 +1,6 @@
+namespace WebApplication3 {
+    
+    
+    public partial class WebForm1 {
+    }
+}
