@@ -1,8 +1,10 @@
 <%@ Page Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" CodeBehind="WebForm1.aspx.cs" Inherits="WebApplication3.WebForm1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <% if (curentTour != null) { %>
     <img src="<%: curentTour.ImgUrl %>" alt="" />
     <h2><a href="<%: curentTour.PostUrl %>"><%: curentTour.Title %></a></h2>
     <p><%: curentTour.Conclude %></p>
+    <% } %>
     <% foreach (var post in otherTours) { %>
     <img src="<%: post.ImgUrl %>" alt="" />
     <h3><a href="<%: post.PostUrl %>"><%: post.Title %></a></h3>

@@ -49,7 +49,7 @@ namespace WebApplication3
                 reader.Close();
                 conn.Close();
 
-                curentTour = tours.OrderBy(o => o.PostId).Last();
+                curentTour = tours.OrderBy(o => o.PostId).LastOrDefault();
                 otherTours = tours.Where(o => o.PostId != curentTour.PostId).ToList();
             }
         }
