@@ -36,13 +36,13 @@ namespace WebApplication3
                 {
                     while (reader.Read())
                     {
-                        VallaliaPost objLuxe = new VallaliaPost();
-                        objLuxe.PostId = reader.GetInt32(0);
-                        objLuxe.Title = reader.GetString(1);
-                        objLuxe.ImgUrl = reader.GetString(2);
-                        objLuxe.Conclude = reader.GetString(3);
-                        objLuxe.PostUrl = reader.GetString(4);
-                        tours.Add(objLuxe);
+                        VallaliaPost post = new VallaliaPost();
+                        post.PostId = reader.GetInt32(0);
+                        post.Title = reader.GetString(1);
+                        post.ImgUrl = reader.GetString(2);
+                        post.Conclude = reader.GetString(3);
+                        post.PostUrl = reader.GetString(4);
+                        tours.Add(post);
                     }
 
                 }
