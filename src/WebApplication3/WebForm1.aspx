@@ -1,9 +1,9 @@
 <%@ Page Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" CodeBehind="WebForm1.aspx.cs" Inherits="WebApplication3.WebForm1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-    <% if (curentTour != null) { %>
-    <img src="<%: curentTour.ImgUrl %>" alt="" />
-    <h2><a href="<%: curentTour.PostUrl %>"><%: curentTour.Title %></a></h2>
-    <p><%: curentTour.Conclude %></p>
+    <% if (currentTour != null) { %>
+    <img src="<%: currentTour.ImgUrl %>" alt="" />
+    <h2><a href="<%: currentTour.PostUrl %>"><%: currentTour.Title %></a></h2>
+    <p><%: currentTour.Conclude %></p>
     <% } %>
     <% foreach (var post in otherTours) { %>
     <img src="<%: post.ImgUrl %>" alt="" />

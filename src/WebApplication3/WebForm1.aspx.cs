@@ -13,7 +13,7 @@ namespace WebApplication3
     public partial class WebForm1 : System.Web.UI.Page
     {
         protected IList<VallaliaPost> tours;
-        protected VallaliaPost curentTour;
+        protected VallaliaPost currentTour;
         protected List<VallaliaPost> otherTours;
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -49,8 +49,8 @@ namespace WebApplication3
                 reader.Close();
                 conn.Close();
 
-                curentTour = tours.OrderBy(o => o.PostId).LastOrDefault();
-                otherTours = tours.Where(o => o.PostId != curentTour.PostId).ToList();
+                currentTour = tours.OrderBy(o => o.PostId).LastOrDefault();
+                otherTours = tours.Where(o => o.PostId != currentTour.PostId).ToList();
             }
         }
     }
